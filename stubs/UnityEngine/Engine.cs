@@ -150,9 +150,9 @@ namespace UnityEngine {
 		internal static void Deactivate (GameObject _obj) {
 			foreach (Component comp in _obj.components.ToArray ()) {
 				Behaviour b = comp as Behaviour;
+				coroutines.RemoveAll (co => co.owner == b);
 				if (b != null && b.onEnabled) {
 					b.onEnabled = false;
-					coroutines.RemoveAll (co => co.owner == b);
 					Call (b, "OnDisable", null);
 				}
 			}
@@ -198,7 +198,7 @@ namespace UnityEngine {
 				Log.Add ("Exception: " + e.GetType ().Name + ": " + e.Message);
 				more = false;
 			}
-			if (!more || !_co.owner || !_co.owner.onEnabled) {
+			if (!more || !_co.owner || !_co.owner.gameObject.activeInHierarchy) {
 				return;
 			}
 			WaitForSeconds wait = _co.routine.Current as WaitForSeconds;
