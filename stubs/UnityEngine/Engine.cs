@@ -148,9 +148,9 @@ namespace UnityEngine {
 		}
 
 		internal static void Deactivate (GameObject _obj) {
+			coroutines.RemoveAll (co => ReferenceEquals (co.owner.gameObject, _obj));
 			foreach (Component comp in _obj.components.ToArray ()) {
 				Behaviour b = comp as Behaviour;
-				coroutines.RemoveAll (co => co.owner == b);
 				if (b != null && b.onEnabled) {
 					b.onEnabled = false;
 					Call (b, "OnDisable", null);
