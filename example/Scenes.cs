@@ -36,8 +36,16 @@ public static class Scenes {
 		{ 25, new[] { 22 } }, { 26, new[] { 4 } }, { 27, new[] { 4 } }, { 28, new[] { 27 } }, { 29, new[] { 27 } },
 		{ 30, new[] { 27 } }, { 32, new[] { 5 } }, { 33, new[] { 5 } }, { 34, new[] { 5 } }, { 36, new[] { 35 } },
 		{ 37, new[] { 35 } }, { 41, new[] { 40 } }, { 42, new[] { 40 } }, { 43, new[] { 40 } }, { 46, new[] { 27 } },
-		{ 50, new[] { 46 } }, { 51, new[] { 10 } }, { 53, new[] { 54 } }, { 55, new[] { 46 } },
+		{ 50, new[] { 46 } }, { 51, new[] { 10 } }, { 53, new[] { 54 } }, { 55, new[] { 52 } },
+		{ 38, new[] { 6 } }, { 39, new[] { 6 } }, { 40, new[] { 6 } }, { 44, new[] { 6 } }, { 45, new[] { 6 } },
+		{ 47, new[] { 6 } }, { 48, new[] { 6 } }, { 49, new[] { 6 } },
 		{ 10, new[] { 3, 2 } }, { 22, new[] { 3, 4 } }, { 31, new[] { 4, 5 } }, { 35, new[] { 5, 2 } },
+	};
+
+	// 左右ボタンで回る部屋 (右 = 次、左 = 前)
+	private static readonly int[][] rings = new int[][] {
+		new[] { 1, 2, 3, 4, 5 },
+		new[] { 6, 38, 39, 40, 44, 45, 47, 48, 49 },
 	};
 
 	public static readonly Vector3 EmptySpace = new Vector3 (600, 1100, 0);
@@ -225,10 +233,10 @@ public static class Scenes {
 				f.SetValue (script, _gc.talkDlgController);
 			} else if (f.FieldType == typeof(MainUIManager)) {
 				f.SetValue (script, _mainUI);
-			} else if (f.Name.StartsWith ("left") && _n >= 1 && _n <= 5) {
-				f.SetValue (script, _gc.places [_n == 1 ? 5 : _n - 1]);
-			} else if (f.Name.StartsWith ("right") && _n >= 1 && _n <= 5) {
-				f.SetValue (script, _gc.places [_n == 5 ? 1 : _n + 1]);
+			} else if (f.Name.StartsWith ("left") && RingNext (_n, -1) >= 0) {
+				f.SetValue (script, _gc.places [RingNext (_n, -1)]);
+			} else if (f.Name.StartsWith ("right") && RingNext (_n, 1) >= 0) {
+				f.SetValue (script, _gc.places [RingNext (_n, 1)]);
 			} else if (f.Name.StartsWith ("center") && centers != null) {
 				int k = f.Name.EndsWith ("2") ? 1 : 0;
 				if (k < centers.Length) {
@@ -236,6 +244,17 @@ public static class Scenes {
 				}
 			}
 		}
+	}
+
+	// 環の中で _step 先の場所 (環にない場所は -1)
+	private static int RingNext (int _n, int _step) {
+		foreach (int[] ring in rings) {
+			int i = Array.IndexOf (ring, _n);
+			if (i >= 0) {
+				return ring [(i + _step + ring.Length) % ring.Length];
+			}
+		}
+		return -1;
 	}
 
 	private static void BuildGameClear () {

@@ -47,6 +47,19 @@ public class JobTests {
 	}
 
 	[Fact]
+	public void TheRoomBehindTheHangerRackIsASecondRingAndPlace55LeadsOnTo52 () {
+		Play.StartAt (5, new[] { 32, 1 });
+		Assert.StartsWith ("[game] place 6\n", Play.Do ("tap TapArea_2"));
+		Assert.StartsWith ("[game] place 38\n", Play.Do ("click RightBtn"));
+		Assert.StartsWith ("[game] place 6\n", Play.Do ("click CenterBtn"));
+		Assert.StartsWith ("[game] place 49\n", Play.Do ("click LeftBtn"));
+		Play.StartAt (55, new[] { 93, 1 });
+		Assert.StartsWith ("[game] place 53\n", Play.Do ("click CenterBtn"));
+		Play.StartAt (55);
+		Assert.StartsWith ("[game] place 1\n", Play.Do ("click CenterBtn"));
+	}
+
+	[Fact]
 	public void ItemsAreGotSelectedUsedAndKeptOverARestart () {
 		Play.StartAt (26, new[] { 26, 1, 60, 1 });
 		Assert.Contains ("ItemBox0(item1) ", Play.Do ("tap TapArea_1"));
