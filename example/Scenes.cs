@@ -216,6 +216,8 @@ public static class Scenes {
 
 		int[] centers;
 		centerMoves.TryGetValue (_n, out centers);
+		int left = RingNext (_n, -1);
+		int right = RingNext (_n, 1);
 		foreach (FieldInfo f in type.GetFields ()) {
 			if (f.Name == "placeNo") {
 				f.SetValue (script, _n);
@@ -233,10 +235,10 @@ public static class Scenes {
 				f.SetValue (script, _gc.talkDlgController);
 			} else if (f.FieldType == typeof(MainUIManager)) {
 				f.SetValue (script, _mainUI);
-			} else if (f.Name.StartsWith ("left") && RingNext (_n, -1) >= 0) {
-				f.SetValue (script, _gc.places [RingNext (_n, -1)]);
-			} else if (f.Name.StartsWith ("right") && RingNext (_n, 1) >= 0) {
-				f.SetValue (script, _gc.places [RingNext (_n, 1)]);
+			} else if (f.Name.StartsWith ("left") && left >= 0) {
+				f.SetValue (script, _gc.places [left]);
+			} else if (f.Name.StartsWith ("right") && right >= 0) {
+				f.SetValue (script, _gc.places [right]);
 			} else if (f.Name.StartsWith ("center") && centers != null) {
 				int k = f.Name.EndsWith ("2") ? 1 : 0;
 				if (k < centers.Length) {
