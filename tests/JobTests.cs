@@ -268,6 +268,8 @@ public class JobTests {
 		Assert.Contains ("ItemBox0(item15) ItemBox1 ", Play.Do ("tap TapArea_1"));
 		Assert.Equal (1, Play.Flag (17));
 		Assert.DoesNotContain ("TapArea_1", Play.Restart ());
+		Play.StartAt (31, new[] { 26, 3 });
+		Assert.Contains ("tap: TapArea_1 TapArea_3\n", Play.Do ("tap TapArea_2"));
 	}
 
 	[Fact]
@@ -299,6 +301,11 @@ public class JobTests {
 		screen = Play.StartAt (52, new[] { 93, 1 });
 		Assert.Contains ("log: Sound: sounds/wing1", screen);
 		Assert.StartsWith ("[game] place 53\n", screen);
+
+		Play.StartAt (52, new[] { 27, 1, 28, 1, 96, 1 }, new[] { 28, 27 });
+		screen = Play.Do ("click ItemBox1", "tap TapArea_2", "click LeftBtn", "click LeftBtn", "tap TapArea_3", "tap TapArea_1", "click ItemBox0", "tap TapArea_1", "click CenterBtn");
+		Assert.StartsWith ("[game] place 53\n", screen);
+		Assert.Single (screen.Split ('\n'), l => l == "log: Sound: sounds/magic-cure4");
 	}
 
 	[Fact]

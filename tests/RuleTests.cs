@@ -10,6 +10,9 @@ public class ItemRuleTests {
 		Assert.DoesNotContain ("(item0)", screen);
 		Assert.Contains ("place0Diff0: roomBG/place0/place0diff0", screen);
 		Assert.Equal (0, Play.Flag (0));
+		Play.StartAt (43, new[] { 43, 1 }, new[] { 1, 2, 3, 4, 5, 6, 7, 9, 10, 11 });
+		Assert.Contains ("place43Diff2: roomBG/place43/place43diff2", Play.Do ("tap TapArea_1", "tap TapArea_1"));
+		Assert.Equal (1, Play.Flag (43));
 	}
 
 	[Fact]
@@ -201,5 +204,10 @@ public class PuzzleTests {
 		screen = Play.Do ("tap TapArea_4", "tap TapArea_6", "tap TapArea_11", "tap TapArea_13", "tap TapArea_18");
 		Assert.Equal (1, Play.Flag (39));
 		Assert.Contains ("ItemBox0(item32) ", Play.Do ("tap TapArea_21"));
+		Play.StartAt (39, new[] { 48, 1 });
+		Play.Do ("tap TapArea_4", "tap TapArea_6");
+		Play.Restart ();
+		Play.Do ("tap TapArea_11", "tap TapArea_13", "tap TapArea_18");
+		Assert.Equal (1, Play.Flag (39));
 	}
 }

@@ -78,7 +78,7 @@ public class place27:MonoBehaviour{
         // Finish.
         if (destroyOnFinished)
         {
-            onFinished += delegate ()
+            onFinished = delegate ()
             {
                 FlagController.Instance.saveFlag(divFlagNo2,1); //フラグ変更 アニメーション終了	
                 spriteRenderer.sprite = null;

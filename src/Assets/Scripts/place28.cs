@@ -55,7 +55,7 @@ public class place28:MonoBehaviour{
         // Finish.
         if (destroyOnFinished)
         {
-            onFinished += delegate ()
+            onFinished = delegate ()
             {
                 spriteRenderer.sprite = null;
                 for (int i = 0; i < sofaClip.Length; i++)

@@ -122,6 +122,7 @@ public class place31 : MonoBehaviour
                 FlagController.Instance.saveFlag(placeNo, placeFlagNo);
                 bgDiffs[0].SetActive(false);
                 tapAreas[1].SetActive(false);
+                tapAreas[2].SetActive(true);
             }
         }
     }

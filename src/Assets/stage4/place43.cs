@@ -132,10 +132,12 @@ public class place43 : MonoBehaviour {
         {
             if (bgDiffs[2].activeInHierarchy)
             {
-                placeFlagNo = 2;
-                FlagController.Instance.saveFlag(placeNo, placeFlagNo);
-                GameObject.Find("ItemBoxes").GetComponent<ItemController>().itemGet(23);
-                bgDiffs[2].SetActive(false);
+                if (GameObject.Find("ItemBoxes").GetComponent<ItemController>().itemGet(23))
+                {
+                    placeFlagNo = 2;
+                    FlagController.Instance.saveFlag(placeNo, placeFlagNo);
+                    bgDiffs[2].SetActive(false);
+                }
             }
             else
             {

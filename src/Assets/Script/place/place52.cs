@@ -46,7 +46,7 @@ public class place52 : MonoBehaviour
             sofaClip[i] = Resources.Load<Sprite>(filename);        //指定した名前のファイルを読み込んで配列に入れる
         }
         if (destroyOnFinished){ //指定ファイル数回したらレソースの破棄
-            onFinished += delegate(){
+            onFinished = delegate(){
                 spriteRenderer.sprite = null;
                 for(int i=0;i<sofaClip.Length;i++){
                     Resources.UnloadAsset(sofaClip[i]);

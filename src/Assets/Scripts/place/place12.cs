@@ -68,7 +68,7 @@ public class place12 : MonoBehaviour
         }
 
         if( destroyOnFinished ){
-            this.onFinished += ()=>
+            this.onFinished = ()=>
             {
             };
 

@@ -64,6 +64,7 @@ public class place39 : MonoBehaviour {
 		inputCnt = 0;
 		for (int i = 0; i < inputNums.Length; i++)
 		{
+			inputNums[i] = FlagController.Instance.flagNo[divFlagNo[i]];
 			if (inputNums[i] > 0)
 			{
 				inputCnt = inputCnt + 1;
