@@ -43,8 +43,6 @@ public class place2 : MonoBehaviour {
 	//	-----(参照フラグ)home押したっけーーー-----
 	private int divFlagNo8 = 102;
 
-	//----------The section below is for adjusting/updating the objects states for that stage. Use this to CONNECT with the FlagController.----------
-	//----------The section below is for adjusting/updating the objects states for that stage. Use this to CONNECT with the FlagController.-------
 	//-----場所移動した時に非アクティブにする-----
 	public void InitialSetup(){
 		placeObjects.SetActive(false);

@@ -31,9 +31,6 @@ public class place18 : MonoBehaviour {
 	//-----ゲーム進行を保存しているフラグの番号-----
 	private int placeFlagNo;
 
-	//----------The section below is for adjusting/updating the objects states for that stage. Use this to CONNECT with the FlagController.----------
-	//----------The section below is for adjusting/updating the objects states for that stage. Use this to CONNECT with the FlagController.-------
-
 	//-----場所移動した時に非アクティブにする-----
 	public void InitialSetup(){
 		placeObjects.SetActive(false);

@@ -23,9 +23,6 @@ public class place19 : MonoBehaviour {
 	public GameObject rightMovePlaceNo;
 
 
-	//----------The section below is for adjusting/updating the objects states for that stage. Use this to CONNECT with the FlagController.----------
-	//----------The section below is for adjusting/updating the objects states for that stage. Use this to CONNECT with the FlagController.-------
-
 	//-----場所移動した時に非アクティブにする-----
 	public void InitialSetup(){
 		placeObjects.SetActive(false);

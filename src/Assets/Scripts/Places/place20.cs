@@ -23,9 +23,6 @@ public class place20 : MonoBehaviour {
 	//-----右へ移動ボタンに割り当てる移動先のステージ番号オブジェクト-----
 	public GameObject rightMovePlaceNo;
 
-	//----------The section below is for adjusting/updating the objects states for that stage. Use this to CONNECT with the FlagController.----------
-	//----------The section below is for adjusting/updating the objects states for that stage. Use this to CONNECT with the FlagController.-------
-
 	public TalkDlgController talkDlgController;
 	//-----場所移動した時に非アクティブにする-----
 	public void InitialSetup(){
