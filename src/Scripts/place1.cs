@@ -160,15 +160,15 @@ public class place1 : MonoBehaviour {
 
 	//Gimmick
 	public void doGimmick(GameObject _obj){
-		int e = -1;
+		int tapNo = -1;
 		for(int i=0;i<tapAreas.Length;i++){
 			if(tapAreas[i].name == _obj.name){
-				e = i;
+				tapNo = i;
 			}
 		}
 
-		if(e != -1){
-			switch(e){
+		if(tapNo != -1){
+			switch(tapNo){
 			case 0:
 				gimmick1();
 				break;
