@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class GamesceneController : MonoBehaviour {
-	private const string KEY_FLAG = "currentPlace";
+	private const string KEY_PLACE = "currentPlace";
 	private const string KEY_BOOT = "firstBoot";
 
 	public GameObject[] places;
@@ -31,7 +31,7 @@ public class GamesceneController : MonoBehaviour {
 		moveBtnController.GetComponent<MoveBtnController> ().initMoveBtns ();
 		FlagController.Instance.loadFlag ();
 
-		currentPlace = PlayerPrefs.GetInt (KEY_FLAG, 0);
+		currentPlace = PlayerPrefs.GetInt (KEY_PLACE, 0);
 		isFirstBoot = PlayerPrefs.GetInt (KEY_BOOT, 0);
 
 		comController.closeComArea ();
@@ -147,7 +147,7 @@ public class GamesceneController : MonoBehaviour {
 		places [_nextPlace].SendMessage ("StartPlace");
 
 		currentPlace = _nextPlace;
-		PlayerPrefs.SetInt (KEY_FLAG, currentPlace);
+		PlayerPrefs.SetInt (KEY_PLACE, currentPlace);
 		PlayerPrefs.Save ();
 	}
 }
