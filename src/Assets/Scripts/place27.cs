@@ -25,7 +25,7 @@ public class place27:MonoBehaviour{
     int divFlagNo2=96;
     int[] divFlagNo = new int[]{81,82,83,84,85,86};
 	//6→27アニメーション
-    Sprite[] sofaClip = new Sprite[11];
+    Sprite[] aniClip = new Sprite[11];
     private bool isLoop = false;
 
     public OnFinished onFinished;
@@ -67,13 +67,13 @@ public class place27:MonoBehaviour{
 		spriteRenderer = bgDiffs[10].GetComponent<SpriteRenderer>();
         spriteRenderer.sprite = null;
 
-        for (int i = 0; i < sofaClip.Length; i++)
+        for (int i = 0; i < aniClip.Length; i++)
         {
             string assetName = "aniFile/kamidana/place27ani" + i;
-            sofaClip[i] = Resources.Load<Sprite>(assetName);
+            aniClip[i] = Resources.Load<Sprite>(assetName);
         }
 
-        spriteRenderer.sprite = sofaClip[0];
+        spriteRenderer.sprite = aniClip[0];
 		
         // Finish.
         if (destroyOnFinished)
@@ -82,9 +82,9 @@ public class place27:MonoBehaviour{
             {
                 FlagController.Instance.saveFlag(divFlagNo2,1); //フラグ変更 アニメーション終了	
                 spriteRenderer.sprite = null;
-                for (int i = 0; i < sofaClip.Length; i++)
+                for (int i = 0; i < aniClip.Length; i++)
                 {
-                    Resources.UnloadAsset(sofaClip[i]);
+                    Resources.UnloadAsset(aniClip[i]);
                 }
                 Resources.UnloadUnusedAssets();
                 bgDiffs[7].SetActive(false);
@@ -250,7 +250,7 @@ public class place27:MonoBehaviour{
 
             currentClip += 1;
 
-            if (currentClip >= sofaClip.Length)
+            if (currentClip >= aniClip.Length)
             {
                 // last frame
                 if (isLoop)
@@ -262,7 +262,7 @@ public class place27:MonoBehaviour{
                     break;
                 }
             }
-            spriteRenderer.sprite = sofaClip[currentClip];
+            spriteRenderer.sprite = aniClip[currentClip];
 
 
         }

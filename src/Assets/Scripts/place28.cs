@@ -19,7 +19,7 @@ public class place28:MonoBehaviour{
     //個別ギミック用変数
     int placeFlagNo;
     //28→8-2アニメーション
-    Sprite[] sofaClip = new Sprite[8];
+    Sprite[] aniClip = new Sprite[8];
     private bool isLoop = false;
 
     public OnFinished onFinished;
@@ -46,10 +46,10 @@ public class place28:MonoBehaviour{
 		spriteRenderer = bgDiffs[0].GetComponent<SpriteRenderer>();
         spriteRenderer.sprite = null;
 
-        for (int i = 0; i < sofaClip.Length; i++)
+        for (int i = 0; i < aniClip.Length; i++)
         {
             string assetName = "aniFile/sonaedai/place28ani" + i;
-            sofaClip[i] = Resources.Load<Sprite>(assetName);
+            aniClip[i] = Resources.Load<Sprite>(assetName);
         }
 		
         // Finish.
@@ -58,18 +58,18 @@ public class place28:MonoBehaviour{
             onFinished = delegate ()
             {
                 spriteRenderer.sprite = null;
-                for (int i = 0; i < sofaClip.Length; i++)
+                for (int i = 0; i < aniClip.Length; i++)
                 {
-                    Resources.UnloadAsset(sofaClip[i]);
+                    Resources.UnloadAsset(aniClip[i]);
                 }
                 Resources.UnloadUnusedAssets();
-                sofaClip[0] = Resources.Load<Sprite>("aniFile/sonaedai/place28ani7");
-                spriteRenderer.sprite = sofaClip[0];
+                aniClip[0] = Resources.Load<Sprite>("aniFile/sonaedai/place28ani7");
+                spriteRenderer.sprite = aniClip[0];
                 StartCoroutine("StartDelay2",0.5f);
             };
         }
         
-        spriteRenderer.sprite = sofaClip[0];
+        spriteRenderer.sprite = aniClip[0];
 		
         //インタラクション起動
         placeObjects.SetActive(true);
@@ -93,9 +93,9 @@ public class place28:MonoBehaviour{
 		Resources.UnloadAsset(roombg);
 		bgDiffs[0].GetComponent<SpriteRenderer>().sprite = null;
 
-        for (int i = 0; i < sofaClip.Length; i++)
+        for (int i = 0; i < aniClip.Length; i++)
         {
-            Resources.UnloadAsset(sofaClip[i]);
+            Resources.UnloadAsset(aniClip[i]);
         }
         
 		Resources.UnloadUnusedAssets();
@@ -148,7 +148,7 @@ public class place28:MonoBehaviour{
             }
             currentClip += 1;
 
-            if (currentClip >= sofaClip.Length)
+            if (currentClip >= aniClip.Length)
             {
                 // last frame
                 if (isLoop)
@@ -160,7 +160,7 @@ public class place28:MonoBehaviour{
                     break;
                 }
             }
-            spriteRenderer.sprite = sofaClip[currentClip];
+            spriteRenderer.sprite = aniClip[currentClip];
         }
 
         if (onFinished != null)

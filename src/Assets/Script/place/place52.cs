@@ -23,7 +23,7 @@ public class place52 : MonoBehaviour
     private SpriteRenderer spriteRenderer;   //スプライト・レンダラー
     private int currentClip;                 //現在のクリップ
     private int divFlagNo=93;
-    private Sprite[] sofaClip = new Sprite[53];
+    private Sprite[] aniClip = new Sprite[53];
     private float aniInterval = 0.055f;      //アニメーションの間隔
     private float aniInterval2 = 0.125f;      //アニメーションの間隔
     private bool destroyOnFinished = true;   //終わった時リソースを破棄するか
@@ -41,19 +41,19 @@ public class place52 : MonoBehaviour
         //差分
         spriteRenderer = bgDiffs[0].GetComponent<SpriteRenderer>(); //スプライト・レンダラを取得（Imageコンポーネントの取得も可能）
         spriteRenderer.sprite = null; //最初は指定のスプライト画像を設定しない
-        for (int i = 0; i < sofaClip.Length; i++){            //指定した数の画像の確保
+        for (int i = 0; i < aniClip.Length; i++){            //指定した数の画像の確保
             string filename="aniFile/tengu1/place52ani"+i;
-            sofaClip[i] = Resources.Load<Sprite>(filename);        //指定した名前のファイルを読み込んで配列に入れる
+            aniClip[i] = Resources.Load<Sprite>(filename);        //指定した名前のファイルを読み込んで配列に入れる
         }
         if (destroyOnFinished){ //指定ファイル数回したらレソースの破棄
             onFinished = delegate(){
                 spriteRenderer.sprite = null;
-                for(int i=0;i<sofaClip.Length;i++){
-                    Resources.UnloadAsset(sofaClip[i]);
+                for(int i=0;i<aniClip.Length;i++){
+                    Resources.UnloadAsset(aniClip[i]);
                 }
                 Resources.UnloadUnusedAssets();
-                sofaClip[0] = Resources.Load<Sprite>("aniFile/tengu1/place52ani52");
-                spriteRenderer.sprite = sofaClip[0];
+                aniClip[0] = Resources.Load<Sprite>("aniFile/tengu1/place52ani52");
+                spriteRenderer.sprite = aniClip[0];
                 //フラグ判定
                 if(FlagController.Instance.flagNo[divFlagNo] == 1 ){
                   GameObject.Find("GamesceneController").GetComponent<GamesceneController>().MovePlace(53);
@@ -79,8 +79,8 @@ public class place52 : MonoBehaviour
         background.GetComponent<SpriteRenderer>().sprite=null;
         Resources.UnloadAsset(roombg);
         bgDiffs[0].GetComponent<SpriteRenderer>().sprite=null;
-        for(int i=0;i<sofaClip.Length;i++){
-            Resources.UnloadAsset(sofaClip[i]);
+        for(int i=0;i<aniClip.Length;i++){
+            Resources.UnloadAsset(aniClip[i]);
         }
         Resources.UnloadUnusedAssets();
     }
@@ -136,14 +136,14 @@ public class place52 : MonoBehaviour
                 SoundController.Instance.PlaySE("wing1");
             }
             currentClip++;
-            if(currentClip >= sofaClip.Length){ //クリップ数が上限を超える時
+            if(currentClip >= aniClip.Length){ //クリップ数が上限を超える時
                 if(isLoop == true){                //ループyesだったら
                     currentClip = 0;               //現在のクリップを0にもどす
                 }else{                             //ループnoだったら
                     break;                         //ループ処理を抜ける
                 }
             }
-            spriteRenderer.sprite = sofaClip[currentClip]; //スプライトにクリップを順に設定する
+            spriteRenderer.sprite = aniClip[currentClip]; //スプライトにクリップを順に設定する
         }
         if(onFinished != null){ //メソッドが空じゃなかったら
             onFinished();      //処理した時にやりたい処理

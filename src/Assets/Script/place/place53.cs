@@ -24,7 +24,7 @@ public class place53 : MonoBehaviour
 
     private SpriteRenderer spriteRenderer;   //スプライト・レンダラー
     private int currentClip;                 //現在のクリップ
-    private Sprite[] sofaClip = new Sprite[11];
+    private Sprite[] aniClip = new Sprite[11];
     private float aniInterval = 0.145f;      //アニメーションの間隔
     private bool destroyOnFinished = true;   //終わった時リソースを破棄するか
     #region 初期設定
@@ -40,15 +40,15 @@ public class place53 : MonoBehaviour
         //差分
         spriteRenderer = bgDiffs[0].GetComponent<SpriteRenderer>(); //スプライト・レンダラを取得（Imageコンポーネントの取得も可能）
         spriteRenderer.sprite = null; //最初は指定のスプライト画像を設定しない
-        for (int i = 0; i < sofaClip.Length; i++){            //指定した数の画像の確保
+        for (int i = 0; i < aniClip.Length; i++){            //指定した数の画像の確保
             string filename="aniFile/ed/ed"+i;
-            sofaClip[i] = Resources.Load<Sprite>(filename);        //指定した名前のファイルを読み込んで配列に入れる
+            aniClip[i] = Resources.Load<Sprite>(filename);        //指定した名前のファイルを読み込んで配列に入れる
         }
         if (destroyOnFinished){ //指定ファイル数回したらレソースの破棄
             onFinished = delegate(){
                 spriteRenderer.sprite = null;
-                for(int i=0;i<sofaClip.Length;i++){
-                    Resources.UnloadAsset(sofaClip[i]);
+                for(int i=0;i<aniClip.Length;i++){
+                    Resources.UnloadAsset(aniClip[i]);
                 }
                 Resources.UnloadUnusedAssets();
                 roombg = Resources.Load<Sprite>("roomBG/place53/place53");
@@ -72,8 +72,8 @@ public class place53 : MonoBehaviour
         background.GetComponent<SpriteRenderer>().sprite=null;
         Resources.UnloadAsset(roombg);
         bgDiffs[0].GetComponent<SpriteRenderer>().sprite=null;
-        for(int i=0;i<sofaClip.Length;i++){
-            Resources.UnloadAsset(sofaClip[i]);
+        for(int i=0;i<aniClip.Length;i++){
+            Resources.UnloadAsset(aniClip[i]);
         }
         Resources.UnloadUnusedAssets();
     }
@@ -115,14 +115,14 @@ public class place53 : MonoBehaviour
                 SoundController.Instance.PlaySE("magic-cure4");
             }
             currentClip++;
-            if(currentClip >= sofaClip.Length){ //クリップ数が上限を超える時
+            if(currentClip >= aniClip.Length){ //クリップ数が上限を超える時
                 if(isLoop == true){                //ループyesだったら
                     currentClip = 0;               //現在のクリップを0にもどす
                 }else{                             //ループnoだったら
                     break;                         //ループ処理を抜ける
                 }
             }
-            spriteRenderer.sprite = sofaClip[currentClip]; //スプライトにクリップを順に設定する
+            spriteRenderer.sprite = aniClip[currentClip]; //スプライトにクリップを順に設定する
         }
         if(onFinished != null){ //メソッドが空じゃなかったら
             onFinished();      //処理した時にやりたい処理

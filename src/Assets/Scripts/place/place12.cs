@@ -24,7 +24,7 @@ public class place12 : MonoBehaviour
 	private int placeFlagNo;
 
 	private int[] divFlagNo = new int[4]{115,116,117,118};
-	private Sprite[] sofaClip = new Sprite[10];
+	private Sprite[] aniClip = new Sprite[10];
 	private float aniInterval = 0.065f;
     private bool isLoop = false;
     private bool destroyOnFinished = true;
@@ -64,7 +64,7 @@ public class place12 : MonoBehaviour
         for(int j=0;j < 10;j++)
         {
 			string tmp = "aniFile/mizugei/place12mdiff" + j;
-			sofaClip[j] = Resources.Load<Sprite>(tmp);
+			aniClip[j] = Resources.Load<Sprite>(tmp);
         }
 
         if( destroyOnFinished ){
@@ -157,7 +157,7 @@ public class place12 : MonoBehaviour
 
 		for(int j=0;j < 10;j++)
 		{
-			Resources.UnloadAsset(sofaClip[j]);
+			Resources.UnloadAsset(aniClip[j]);
 		}
 			
         Resources.UnloadUnusedAssets();
@@ -407,7 +407,7 @@ public class place12 : MonoBehaviour
             yield return new WaitForSeconds(aniInterval);
 
             currentClip++;
-            if (currentClip >= sofaClip.Length)
+            if (currentClip >= aniClip.Length)
             {
                 if (isLoop)
                     currentClip = 0;
@@ -415,7 +415,7 @@ public class place12 : MonoBehaviour
                     break;
             }
 
-            spriteRenderer.sprite = sofaClip[currentClip];
+            spriteRenderer.sprite = aniClip[currentClip];
         }
 
 		if(onFinished != null)
