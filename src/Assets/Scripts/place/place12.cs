@@ -61,7 +61,7 @@ public class place12 : MonoBehaviour
         spriteRenderer = bgDiffs[21].GetComponent<SpriteRenderer> ();
         spriteRenderer.sprite = null;
 
-        for(int j=0;j < 10;j++)
+        for(int j=0;j < aniClip.Length;j++)
         {
 			string tmp = "aniFile/mizugei/place12mdiff" + j;
 			aniClip[j] = Resources.Load<Sprite>(tmp);
@@ -155,7 +155,7 @@ public class place12 : MonoBehaviour
 			Resources.UnloadAsset(bgDiffsImg[i]);
 		}
 
-		for(int j=0;j < 10;j++)
+		for(int j=0;j < aniClip.Length;j++)
 		{
 			Resources.UnloadAsset(aniClip[j]);
 		}
