@@ -113,8 +113,7 @@ public class place52 : MonoBehaviour
     #endregion
     private System.Collections.IEnumerator BoxAnim(){
         currentClip = 0;                     //現在のクリップを0にリセット
-        bool loop = true;                //ループ判定
-        while(loop){
+        while(true){
             if(currentClip < 18){
                 yield return new WaitForSeconds(aniInterval);//指定間隔待ち
             }

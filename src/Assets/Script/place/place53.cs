@@ -107,8 +107,7 @@ public class place53 : MonoBehaviour
     #endregion
     private System.Collections.IEnumerator BoxAnim(){
         currentClip = 0;                     //現在のクリップを0にリセット
-        bool loop = true;                //ループ判定
-        while(loop){
+        while(true){
             yield return new WaitForSeconds(aniInterval);//指定間隔待ち
             if(currentClip==6){
                 yield return new WaitForSeconds(1.5f);
