@@ -169,6 +169,18 @@ public class PuzzleTests {
 		string screen = Play.Do ("tap TapArea_2");
 		Assert.Equal (1, Play.Flag (14));
 		Assert.StartsWith ("[game] place 51\n", screen);
+
+		// a second tap within the 0.2 s delay is not taken
+		Play.StartAt (14, new[] { 23, 1 });
+		Vector3 stone = GameObject.Find ("TapArea_1").transform.position;
+		for (int i = 0; i < 2; i++) {
+			Input.Press (stone);
+			Engine.Frame ();
+			Input.Release (stone);
+			Engine.Frame ();
+		}
+		Play.Do ("tap", "tap TapArea_4", "tap TapArea_5", "tap TapArea_6");
+		Assert.Equal (1, Play.Flag (14));
 	}
 
 	[Fact]

@@ -160,6 +160,10 @@ public class place27:MonoBehaviour{
 		for(int i =0; i<bgDiffsImg.Length; i++){
 			Resources.UnloadAsset(bgDiffsImg[i]);
 		}
+        for (int i = 0; i < aniClip.Length; i++)
+        {
+            Resources.UnloadAsset(aniClip[i]);
+        }
 		Resources.UnloadUnusedAssets();
 	}
     //ギミック処理

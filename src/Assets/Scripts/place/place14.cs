@@ -216,8 +216,6 @@ public class place14 : MonoBehaviour
 			bgDiffs [12].SetActive (true);
 
 			StartCoroutine("StartDelay2",1f);
-		} else {
-			checkingAns = false;
 		}
 	}
 
